@@ -174,7 +174,7 @@ namespace Partners.Licence
                     Local_LicenceType = 5;   //ライセンス未認証で動作
                 }
             } else {    //ライセンス情報が登録済みでない。 
-                if (Get_ResisterdResistDate().AddMonths(1) < DateTime.Now) {
+                if (Get_ResisterdResistDate().AddMonths(1) >= DateTime.Now) {
                     Local_LicenceType = 2;   //体験版で動作
                 } else {
                     Local_LicenceType = 1;   //動作不可
