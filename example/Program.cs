@@ -29,12 +29,18 @@ namespace Example
             string savePath = PFileDialog.GetSaveFilePath("Save", openPath, Path.GetFileName(openPath), "All files (*.*)|*.*");
             Console.WriteLine("Save: " + savePath);
 
-            if (args.Length == 6) {
-                DateTime date = CastDateTime.FromString(args[0], args[1], args[2], args[3], args[4], args[5]);
-                Console.WriteLine("Date: " + CastString.FromDateTime_ToDateTime(date));
-            } else if (args.Length == 3) {
-                DateTime date = CastDateTime.FromString(args[0], args[1], args[2]);
-                Console.WriteLine("Date: " + CastString.FromDateTime_ToDate(date));
+            try {
+                if (args.Length == 6) {
+                    DateTime date = CastDateTime.FromString(args[0], args[1], args[2], args[3], args[4], args[5]);
+                    Console.WriteLine("Date: " + CastString.FromDateTime_ToDateTime(date));
+                } else if (args.Length == 3) {
+                    DateTime date = CastDateTime.FromString(args[0], args[1], args[2]);
+                    Console.WriteLine("Date: " + CastString.FromDateTime_ToDate(date));
+                }
+            } catch (FormatException) {
+                Console.WriteLine();
+                Console.WriteLine("Not a date: " + string.Join(" ", args));
+                return 2;
             }
             return 0;
         }

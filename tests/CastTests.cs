@@ -19,11 +19,10 @@ namespace Partners.Tests
         }
 
         [Fact]
-        public void AnImpossibleDateFallsBackToNow()
+        public void AnImpossibleDateIsRefused()
         {
-            DateTime before = DateTime.Now;
-            DateTime result = CastDateTime.FromInteger(2024, 2, 30);
-            Assert.InRange(result, before, DateTime.Now);
+            Assert.Throws<FormatException>(() => CastDateTime.FromInteger(2024, 2, 30));
+            Assert.Throws<FormatException>(() => CastDateTime.FromString("2024", "x", "5"));
         }
     }
 }

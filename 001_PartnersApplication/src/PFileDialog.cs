@@ -36,18 +36,21 @@ namespace Partners.Application
             openFileDialog1.FileName = "";
             openFileDialog1.Filter = Val_FileFilter;
 
+            string result;
             // ShowDialog blocks until the user closes the dialog. Callers must be on an STA UI
             // thread.
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                return openFileDialog1.FileName;
+                result = openFileDialog1.FileName;
             }
             else
             {
                 // Cancel or close returns an empty string, so callers check for "" rather than
                 // null.
-                return "";
+                result = "";
             }
+            openFileDialog1.Dispose();
+            return result;
         }
 
         /// <summary>

@@ -4,8 +4,7 @@ namespace Partners.CastObject
 {
     /// <summary>
     /// Builds DateTime values by joining parts into one string and parsing it with the current
-    /// culture. Any parse failure yields DateTime.Now instead of an exception, so callers cannot
-    /// tell a bad date from a real current moment.
+    /// culture. A parse failure is printed and rethrown as the FormatException.
     /// </summary>
     public static class CastDateTime
     {
@@ -15,7 +14,7 @@ namespace Partners.CastObject
         {
             DateTime result;
             // Example: 2024, 2, 30, 10, 5, 0 gives "2024/2/30 10:5:0", which fails to parse and
-            // falls back to now. Parts are not zero-padded.
+            // throws. Parts are not zero-padded.
             String Parse = Val_Year.ToString() + "/" + Val_Month.ToString() + "/" + Val_Day.ToString() + " "
                 + Val_Hour.ToString() + ":" + Val_Minute.ToString() + ":" + Val_Second.ToString();
             try
@@ -27,8 +26,7 @@ namespace Partners.CastObject
             catch (Exception e)
             {
                 Console.Write(e.ToString());
-                // The fallback includes the current time of day, unlike a date-only value.
-                result = DateTime.Now;
+                throw;
             }
             finally
             {
@@ -50,9 +48,7 @@ namespace Partners.CastObject
             catch (Exception e)
             {
                 Console.Write(e.ToString());
-                // Here the fallback keeps the time of day even though the input has none, so
-                // results from this overload are not always at midnight.
-                result = DateTime.Now;
+                throw;
             }
             finally
             {
@@ -67,8 +63,7 @@ namespace Partners.CastObject
             string Val_Hour, string Val_Minute, string Val_Second)
         {
             DateTime result;
-            // Null parts concatenate as nothing, giving a malformed string that falls into the
-            // fallback.
+            // Null parts concatenate as nothing, giving a malformed string that fails to parse.
             String Parse = Val_Year + "/" + Val_Month + "/" + Val_Day + " "
                 + Val_Hour + ":" + Val_Minute + ":" + Val_Second;
             try
@@ -78,7 +73,7 @@ namespace Partners.CastObject
             catch (Exception e)
             {
                 Console.Write(e.ToString());
-                result = DateTime.Now;
+                throw;
             }
             finally
             {
@@ -100,7 +95,7 @@ namespace Partners.CastObject
             catch (Exception e)
             {
                 Console.Write(e.ToString());
-                result = DateTime.Now;
+                throw;
             }
             finally
             {
