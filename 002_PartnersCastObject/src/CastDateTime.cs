@@ -4,7 +4,8 @@ namespace Partners.CastObject
 {
     /// <summary>
     /// Builds DateTime values by joining parts into one string and parsing it with the current
-    /// culture. A parse failure is printed and rethrown as the FormatException.
+    /// culture. A parse failure is printed and rethrown; a string that is not a date gives a
+    /// FormatException.
     /// </summary>
     public static class CastDateTime
     {
